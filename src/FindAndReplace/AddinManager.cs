@@ -227,13 +227,12 @@ namespace AddinExpress.AddIns.FindAndReplace
             }
             else
             {
-                // A closed form is replaced but not disposed. The replacement does not get the
-                // ShowRangeDialog or ShowSelection handlers that the first form was given.
+                // A closed form is replaced but not disposed. The replacement is made by the branch
+                // above, so it gets the same ShowRangeDialog and ShowSelection handlers.
                 if (!singleForm.Visible)
                 {
-                    singleForm = new FindForm();
-                    singleForm.Show();
-                    singleForm.findAppForm.FillSecondRange();
+                    singleForm = null;
+                    showFindForm();
                 }
             }
         }
@@ -272,9 +271,9 @@ namespace AddinExpress.AddIns.FindAndReplace
                         activeSheet.Activate();
                         oRange.Select();
                         singleForm.findAppForm.SetValidRangeText(adxRangeUtils.GetLocalAddress(oRange));
-                        Marshal.ReleaseComObject(activeSheet);
+                        adxUtils.ReleaseComObject(activeSheet);
                     }
-                    Marshal.ReleaseComObject(oRange);
+                    adxUtils.ReleaseComObject(oRange);
                     //focus
                     if (singleForm != null)
                     {
@@ -305,7 +304,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             finally
             {
                 if (rangeSelection != null)
-                    Marshal.ReleaseComObject(rangeSelection);
+                    adxUtils.ReleaseComObject(rangeSelection);
             }
             try
             {
@@ -313,7 +312,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                 object obj = xlApp.InputBox("Select range", System.Type.Missing, System.Type.Missing,
                                System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 if (obj != null && obj.GetType().IsCOMObject)
-                    Marshal.ReleaseComObject(obj);
+                    adxUtils.ReleaseComObject(obj);
             }
             catch (Exception ex)
             {
@@ -344,7 +343,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             {
                 if (xlWorkbooks != null)
                 {
-                    Marshal.ReleaseComObject(xlWorkbooks);
+                    adxUtils.ReleaseComObject(xlWorkbooks);
                 }
                 xlWorkbooks = null;
             }

@@ -47,6 +47,25 @@ namespace AddinExpress.AddIns.FindAndReplace
 			InitializeComponent();
 		}
 
+		public FindPanel(Excel._Application excelApp)
+			: this()
+		{
+			this.excelApp = excelApp;
+			FindLogic = new Logic(excelApp);
+			applyLanguage();
+			// Value is checked in the designer before its handler is attached.
+			updateLookInState();
+
+			Excel.AppEvents_Event events = (Excel.AppEvents_Event)excelApp;
+			events.WindowDeactivate += onExcel_WindowDeactivate;
+			events.WindowActivate += onExcel_WindowActivate;
+			events.SheetActivate += onExcel_SheetActivate;
+			events.SheetSelectionChange += onExcel_SheetSelectionChange;
+			events.WorkbookOpen += onExcel_WorkbookOpen;
+			events.WorkbookActivate += onExcel_WorkbookActivate;
+			events.WorkbookNewSheet += onExcel_WorkbookNewSheet;
+		}
+
 		private void onMainPanel_SizeChanged(object sender, System.EventArgs e)
 		{
 			if (mainTemplate == null)
@@ -214,7 +233,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 				finally
 				{
 					if (workbook != null)
-						Marshal.ReleaseComObject(workbook);
+						adxUtils.ReleaseComObject(workbook);
 					workbook = null;
 				}
 			}
@@ -255,7 +274,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 		~FindPanel()
 		{
 			if (excelApp != null)
-				Marshal.ReleaseComObject(excelApp);
+				adxUtils.ReleaseComObject(excelApp);
 		}
 
 		public void SettingsSave()
@@ -402,10 +421,10 @@ namespace AddinExpress.AddIns.FindAndReplace
 			finally
 			{
 				if (Sel != null)
-					Marshal.ReleaseComObject(Sel);
+					adxUtils.ReleaseComObject(Sel);
 				Sel = null;
 				if (Target != null)
-					Marshal.ReleaseComObject(Target);
+					adxUtils.ReleaseComObject(Target);
 				Target = null;
 			}
 		}
@@ -432,11 +451,11 @@ namespace AddinExpress.AddIns.FindAndReplace
 					finally
 					{
 						if (workbook != null)
-							Marshal.ReleaseComObject(workbook);
+							adxUtils.ReleaseComObject(workbook);
 						workbook = null;
 
 						if (workSheet != null)
-							Marshal.ReleaseComObject(workSheet);
+							adxUtils.ReleaseComObject(workSheet);
 						workSheet = null;
 					}
 				}
@@ -504,7 +523,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 					finally
 					{
 						if (workbook != null)
-							Marshal.ReleaseComObject(workbook);
+							adxUtils.ReleaseComObject(workbook);
 						workbook = null;
 					}
 				}
@@ -513,7 +532,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 			{
 				if (workbooks != null)
 				{
-					Marshal.ReleaseComObject(workbooks);
+					adxUtils.ReleaseComObject(workbooks);
 					workbooks = null;
 				}
 			}
@@ -536,11 +555,11 @@ namespace AddinExpress.AddIns.FindAndReplace
 			finally
 			{
 				if (workSheet != null)
-					Marshal.ReleaseComObject(workSheet);
+					adxUtils.ReleaseComObject(workSheet);
 				workSheet = null;
 
 				if (Wb != null)
-					Marshal.ReleaseComObject(Wb);
+					adxUtils.ReleaseComObject(Wb);
 				Wb = null;
 			}
 		}
@@ -601,7 +620,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 						{
 							if (Sheet != null)
 							{
-								Marshal.ReleaseComObject(Sheet);
+								adxUtils.ReleaseComObject(Sheet);
 								Sheet = null;
 							}
 						}
@@ -615,22 +634,22 @@ namespace AddinExpress.AddIns.FindAndReplace
 
 				if (Sheet != null)
 				{
-					Marshal.ReleaseComObject(Sheet);
+					adxUtils.ReleaseComObject(Sheet);
 					Sheet = null;
 				}
 				if (workbookWindows != null)
 				{
-					Marshal.ReleaseComObject(workbookWindows);
+					adxUtils.ReleaseComObject(workbookWindows);
 					workbookWindows = null;
 				}
 				if (workbookWindow != null)
 				{
-					Marshal.ReleaseComObject(workbookWindow);
+					adxUtils.ReleaseComObject(workbookWindow);
 					workbookWindow = null;
 				}
 				if (workSheets != null)
 				{
-					Marshal.ReleaseComObject(workSheets);
+					adxUtils.ReleaseComObject(workSheets);
 					workSheets = null;
 				}
 				treeSearchIn.FocusedNodeChanged += onTreeSearchIn_FocusedNodeChanged;
@@ -731,7 +750,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 				finally
 				{
 					if (Sel != null)
-						Marshal.ReleaseComObject(Sel);
+						adxUtils.ReleaseComObject(Sel);
 				}
 			}
 		}
@@ -1009,11 +1028,11 @@ namespace AddinExpress.AddIns.FindAndReplace
 						finally
 						{
 							if (selection != null)
-								Marshal.ReleaseComObject(selection);
+								adxUtils.ReleaseComObject(selection);
 							selection = null;
 
 							if (Sel != null)
-								Marshal.ReleaseComObject(Sel);
+								adxUtils.ReleaseComObject(Sel);
 							Sel = null;
 						}
 					}
@@ -1117,11 +1136,11 @@ namespace AddinExpress.AddIns.FindAndReplace
 			finally
 			{
 				if (workSheet != null)
-					Marshal.ReleaseComObject(workSheet);
+					adxUtils.ReleaseComObject(workSheet);
 				workSheet = null;
 
 				if (Wb != null)
-					Marshal.ReleaseComObject(Wb);
+					adxUtils.ReleaseComObject(Wb);
 				Wb = null;
 			}
 		}
@@ -1429,7 +1448,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 						int hyperlcount = (int)hyperlinks.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty, null, hyperlinks, new object[] { });
 						for (int j = 1; j <= hyperlcount; j++)
 						{
-							object rHyperlink = rCell.GetType().InvokeMember("Hyperlinks", System.Reflection.BindingFlags.GetProperty, null, rCell, new object[] { j });
+							object rHyperlink = ((Excel.Hyperlinks)hyperlinks)[j];
 							if (rHyperlink != null)
 							{
 								string haddress = string.Empty;
@@ -1709,7 +1728,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 					finally
 					{
 						if (selectRange != null)
-							Marshal.ReleaseComObject(selectRange);
+							adxUtils.ReleaseComObject(selectRange);
 					}
 					textBoxRange.Text = rangeAdress;
 				}
@@ -1770,7 +1789,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 					finally
 					{
 						if (rngSelection != null)
-							Marshal.ReleaseComObject(rngSelection);
+							adxUtils.ReleaseComObject(rngSelection);
 					}
 				}
 			}
@@ -2786,6 +2805,8 @@ namespace AddinExpress.AddIns.FindAndReplace
 			this.contextMenuFind.Size = new System.Drawing.Size(214, 64);
 			this.contextMenuFind.UseDefaultStyle = true;
 			this.contextMenuFind.Opening += new System.ComponentModel.CancelEventHandler(this.onContextMenuFind_Opening);
+			this.buttonFind.ContextMenuStrip = this.contextMenuFind;
+			this.comboBoxFind.ContextMenuStrip = this.contextMenuFind;
 			// 
 			// contextFindInSelection
 			// 

@@ -188,7 +188,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             finally
             {
                 if (oHypersRng!=null)
-                    Marshal.ReleaseComObject(oHypersRng);
+                    adxUtils.ReleaseComObject(oHypersRng);
             }
             return RESULT;
         }
@@ -237,7 +237,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                             }
                             finally
                             {
-                                Marshal.ReleaseComObject(WSheet);
+                                adxUtils.ReleaseComObject(WSheet);
                             }
                         }
                     }
@@ -245,10 +245,10 @@ namespace AddinExpress.AddIns.FindAndReplace
                 finally
                 {
                     if (wb != null)
-                        Marshal.ReleaseComObject(wb);
+                        adxUtils.ReleaseComObject(wb);
                     wb = null;
                     if (activeWb != null)
-                        Marshal.ReleaseComObject(activeWb);
+                        adxUtils.ReleaseComObject(activeWb);
                     activeWb = null;
                 }
             }
@@ -401,7 +401,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                                                     }
                                                     finally {
                                                         if (crng1 != null)
-                                                            Marshal.ReleaseComObject(crng1);
+                                                            adxUtils.ReleaseComObject(crng1);
                                                     }
                                                 }
                                             }
@@ -444,7 +444,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                     }
                 }
                 finally {
-                    Marshal.ReleaseComObject(crng);
+                    adxUtils.ReleaseComObject(crng);
                 }
             }
             if (e.Cancel)
@@ -550,21 +550,21 @@ namespace AddinExpress.AddIns.FindAndReplace
             }
             finally
             {
-                Marshal.ReleaseComObject(xlAreas);
+                adxUtils.ReleaseComObject(xlAreas);
                 if (arRange != null)
-                    Marshal.ReleaseComObject(arRange);
+                    adxUtils.ReleaseComObject(arRange);
                 if (shSheet != null)
-                    Marshal.ReleaseComObject(shSheet);
+                    adxUtils.ReleaseComObject(shSheet);
                 if (bkBook != null)
-                    Marshal.ReleaseComObject(bkBook);
+                    adxUtils.ReleaseComObject(bkBook);
                 if (arRows != null)
-                    Marshal.ReleaseComObject(arRows);
+                    adxUtils.ReleaseComObject(arRows);
                 if (arCols != null)
-                    Marshal.ReleaseComObject(arCols);
+                    adxUtils.ReleaseComObject(arCols);
                 if (fCell != null)
-                    Marshal.ReleaseComObject(fCell);
+                    adxUtils.ReleaseComObject(fCell);
                 if (lCell != null)
-                    Marshal.ReleaseComObject(lCell);
+                    adxUtils.ReleaseComObject(lCell);
             }
             return result;
         }
@@ -821,13 +821,13 @@ namespace AddinExpress.AddIns.FindAndReplace
                             finally
                             {
                                 if (rng != null)
-                                    Marshal.ReleaseComObject(rng);
+                                    adxUtils.ReleaseComObject(rng);
                                 rng = null;
                                 if (firstRange != null)
-                                    Marshal.ReleaseComObject(firstRange);
+                                    adxUtils.ReleaseComObject(firstRange);
                                 firstRange = null;
                                 if (wSheet != null)
-                                    Marshal.ReleaseComObject(wSheet);
+                                    adxUtils.ReleaseComObject(wSheet);
                                 wSheet = null;
                             }
                         }
