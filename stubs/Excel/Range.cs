@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -10,17 +9,7 @@ using System.Text.RegularExpressions;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    // Late-bound Hyperlinks(n) on a range gives its n-th hyperlink, as Excel's IDispatch does.
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public abstract class RangeBase
-    {
-        internal RangeBase() { }
-        [IndexerName("Hyperlinks")]
-        public Hyperlink this[int Index] { get { return Links[Index]; } }
-        internal abstract Hyperlinks Links { get; }
-    }
-
-    public class Range : RangeBase, IEnumerable
+    public class Range : IEnumerable
     {
         internal readonly Worksheet sheet;
         internal readonly List<Area> areas;
@@ -33,7 +22,6 @@ namespace Microsoft.Office.Interop.Excel
         internal Range(Worksheet sheet, Area area) : this(sheet, new List<Area> { area }) { }
 
         private Area First { get { return areas[0]; } }
-        internal override Hyperlinks Links { get { return Hyperlinks; } }
 
         internal Area Bounds
         {
