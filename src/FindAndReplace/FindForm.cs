@@ -7,8 +7,8 @@ namespace AddinExpress.AddIns.FindAndReplace
 {
 	/// <summary>
 	/// The floating search window of Excel 2013 and later (the task pane's counterpart): it shows
-	/// a FindPanel, loads the settings and the scope chosen in the ribbon when shown and saves the
-	/// settings when closed. Entering the range box starts a range pick (ShowRangeDialog); Enter
+	/// a FindPanel, loads the settings and the scope chosen in the ribbon when shown, rebuilds the
+	/// "Search in" tree when activated and saves the settings when closed. Entering the range box starts a range pick (ShowRangeDialog); Enter
 	/// selects the typed range and Escape cancels the pick (ShowSelection).
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
@@ -29,6 +29,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 			this.findAppForm.textBoxRange.Enter += (sender, e) => SelectionManager.RaiseShowRangeDialog();
 			this.findAppForm.textBoxRange.KeyDown += onTextBoxRange_KeyDown;
 			this.Load += onLoad;
+			this.Activated += (sender, e) => findAppForm.BuildSearchInTree();
 			this.FormClosed += (sender, e) => findAppForm.SettingsSave();
 		}
 
