@@ -70,9 +70,11 @@ namespace FindAndReplace.Tests
             return ((Excel.Worksheet)sheet).get_Range(address);
         }
 
-        /// <summary>Opens the form as the click does once the licence check has passed.</summary>
+        /// <summary>Opens the form as the click does once the licence check has passed (the click
+        /// has taken the host's application before its checks).</summary>
         public FindForm ShowForm()
         {
+            typeof(AddinManager).GetField("xlApp", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Manager, Excel);
             Call(Manager, "showFindForm");
             Activate(Manager.singleForm);
             return Manager.singleForm;
