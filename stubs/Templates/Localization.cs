@@ -10,6 +10,6 @@ namespace AddinExpress.AddIns.Templates.Localization
 	{
 		public static string ProtectedSheet { get { return "The sheet is protected. Unprotect it and try again."; } }
 		public static string WarningInputBoxFailed { get { return "The range could not be selected."; } }
-		public static string NotSupportVersionFormat { get { return "{0} does not support Excel version {1}."; } }
+		public static string NotSupportVersionFormat { get { return "{0} {1} does not support this version of Excel."; } }
 	}
 }

@@ -35,7 +35,9 @@ namespace FindAndReplace.Tests
             Messages.AutoAnswer = text => DialogResult.OK;
             Messages.AutoCheck = false;
             Microsoft.Office.Interop.Excel.Application.InputBoxAnswer = null;
-            Registry.CurrentUser.DeleteSubKeyTree(AddinManager.OptionsKey, false);
+            using (RegistryKey options = Registry.CurrentUser.CreateSubKey(AddinManager.OptionsKey))
+                foreach (string name in options.GetValueNames())
+                    options.DeleteValue(name);
             Excel.Version = version;
 
             Book1 = Excel.Workbooks.Add();
