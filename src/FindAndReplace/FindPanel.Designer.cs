@@ -1663,7 +1663,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 		private void onTreeResults_NodeValueChanged(object sender, AddinExpress.AddIns.AdxControls.TableValueChangedEventArgs e)
 		{
 			string result = e.Node.GetText(tableColumnResults);
-			object worksheet = excelApp.Worksheets[e.Node.ParentNode.GetValue(0).ToString()];
+			object worksheet = excelApp.Workbooks[e.Node.ParentNode.ParentNode.GetValue(0).ToString()].Worksheets[e.Node.ParentNode.GetValue(0).ToString()];
 			if (worksheet is Excel._Worksheet)
 			{
 				Excel.Range selectedCell = (worksheet as Excel._Worksheet).get_Range(e.Node.GetValue(0).ToString());
