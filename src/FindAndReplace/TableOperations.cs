@@ -173,7 +173,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 					int line = newExportPosition();
 					object[] entry = new object[] { book, sheet, node.GetValue(0), Convert.ToString(node.GetValue(1)), node.GetValue(2) };
 					for (int i = 0; i < entry.Length; i++)
-						exportCell(line, i + 1).Value2 = entry[i];
+						exportCell(line, i + 1).Value2 = "'" + entry[i];
 					break;
 				default:
 					bool rows = action == ResultsListAction.ExportRows;
