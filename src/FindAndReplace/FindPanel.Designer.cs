@@ -906,6 +906,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 
 		private void onContextFindInResults_Click(object sender, EventArgs e)
 		{
+			FindLogic.MaskString = comboBoxFind.Text;
 			ProgressForm.DialogExecuteThread(doFindInResults, true, null, strings.ProductNameShort);
 		}
 
@@ -984,6 +985,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 
 		private void onContextFindInSelection_Click(object sender, EventArgs e)
 		{
+			FindLogic.MaskString = comboBoxFind.Text;
 			ProgressForm.DialogExecuteThread(doFindSelection, true, null, strings.ProductNameShort);
 			this.tabPageResults.Text = ui.lblTabResults;
 			treeResults.Nodes.Clear();
