@@ -595,7 +595,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                 i = 0;
                 do
                 {
-                    if (this.CompareWildcard(WildString, this.MaskString.Substring(i), !this.MatchCase)) 
+                    if (this.CompareWildcard(WildString, this.MaskString.Substring(i).Split(';')[0], !this.MatchCase)) 
                         return true;
 
                     // Move to the next condition separator
@@ -632,18 +632,19 @@ namespace AddinExpress.AddIns.FindAndReplace
                 {
                     switch (Mask[i])
                     {
-                        // Tries every suffix of the remaining text against the rest of the mask,
-                        // so the cost grows with the number of * characters.
+                        // Tries every suffix of the remaining text, the whole of it (an empty run)
+                        // first, against the rest of the mask, so the cost grows with the number
+                        // of * characters.
                         case '*':
                             // If the last character is '*' then the search string is OK
                             if (i + 1 == Mask.Length)
                                 return true;
 
                             // Search max to the end of string
-                            for (; wildStrPos != WildString.Length; wildStrPos++)
+                            for (; wildStrPos <= WildString.Length; wildStrPos++)
                             {
                                 // Check if the rest of string is compared OK
-                                if (CompareWildcard(WildString.Substring(wildStrPos + 1), Mask.Substring(i + 1), IgnoreCase))
+                                if (CompareWildcard(WildString.Substring(wildStrPos), Mask.Substring(i + 1), IgnoreCase))
                                     return true;
                             }
                             return false;
