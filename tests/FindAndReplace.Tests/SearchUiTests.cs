@@ -61,6 +61,22 @@ namespace FindAndReplace.Tests
         }
 
         [Fact]
+        public void InR1C1StyleResultsNameTheirCellsAndFocusingOneSelectsIt()
+        {
+            using (TestHost host = new TestHost())
+            {
+                host.Excel.ReferenceStyle = Excel.XlReferenceStyle.xlR1C1;
+                FindPanel panel = host.ShowForm().findAppForm;
+                findAll(panel, "apple");
+                Table results = TestHost.Get<Table>(panel, "treeResults");
+                Assert.Equal("Book1/Sheet1/R1C1 Value apple; Book1/Sheet1/R1C3 Value Apple pie; Book1/Sheet1/R3C3 Value http://apple.example/; "
+                    + "Book1/Sheet2/R1C1 Value apple; Book2/Sheet1/R2C2 Value APPLE", TestHost.Results(results));
+                TestHost.Nodes(results).Single(n => Equals(n.GetValue(0), "R1C3")).Focused = true;
+                Assert.Equal("Sheet1!$C$1", selection(host));
+            }
+        }
+
+        [Fact]
         public void TheRangeBoxSelectsTypedRangesAndCancelRestoresAlsoAfterTheFormIsReopened()
         {
             using (TestHost host = new TestHost())
