@@ -303,7 +303,7 @@ namespace AddinExpress.XL
             if (disposing)
                 ExcelAppObj = null;
             base.Dispose(disposing);
-            if (disposing && holder != null && !holder.IsDisposed)
+            if (disposing && holder != null && !holder.IsDisposed && !holder.Disposing)
                 holder.Dispose();
         }
     }
