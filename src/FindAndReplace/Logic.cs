@@ -411,6 +411,11 @@ namespace AddinExpress.AddIns.FindAndReplace
                                                 accept = CompareWildcards(curValue);
                                             }
                                         }
+                                        else
+                                        {
+                                            curValue = vals2[i, j].ToString().Trim();
+                                            accept = CompareWildcards(curValue);
+                                        }
                                         #endregion
                                     }
                                     else
@@ -736,8 +741,9 @@ namespace AddinExpress.AddIns.FindAndReplace
         internal SearchResults DoFindInRange(Microsoft.Office.Interop.Excel.Range aRange)
         {
             // Events and iterative calculation are switched off during the search, and the finally
-            // block always switches them back on. Settings that were off before will be on
-            // afterwards.
+            // block puts them back as they were.
+            bool enableEvents = this.ExcelApp.EnableEvents;
+            bool iteration = this.ExcelApp.Iteration;
             this.ExcelApp.EnableEvents = false;
             this.ExcelApp.Iteration = false;
             try
@@ -843,8 +849,8 @@ namespace AddinExpress.AddIns.FindAndReplace
             }
             finally
             {
-                this.ExcelApp.EnableEvents = true;
-                this.ExcelApp.Iteration = true;
+                this.ExcelApp.EnableEvents = enableEvents;
+                this.ExcelApp.Iteration = iteration;
             }
         }
     }

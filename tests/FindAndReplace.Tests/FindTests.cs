@@ -68,6 +68,8 @@ namespace FindAndReplace.Tests
                     + "Book1/Sheet2/$A$1 Value apple; Book2/Sheet1/$B$2 Value APPLE", Find(p, "apple"));
                 Assert.Equal(ui.lblTabResults + ": 7", F<Ax.TabPage>(p, "tabPageResults").Text);
                 Assert.Empty(Messages.Shown);
+                // The search leaves iterative calculation off, as it found it.
+                Assert.False(host.Excel.Iteration);
             }
         }
 
@@ -133,6 +135,9 @@ namespace FindAndReplace.Tests
                 Assert.Equal("Book1/Sheet1/$C$1 Value Apple pie", Find(p, "Apple"));
                 Check(p, "checkBoxEntireCell", true);
                 Assert.Equal("Book1/Sheet1/$A$1 Value apple; Book1/Sheet2/$A$1 Value apple", Find(p, "apple"));
+                Assert.Equal("Book1/Sheet1/$A$2 Value 1.5", Find(p, "1.5"));
+                // With decimals ignored, a number is still found by its value.
+                new adxRegistry().NotIgnoringDecimals = false;
                 Assert.Equal("Book1/Sheet1/$A$2 Value 1.5", Find(p, "1.5"));
                 Check(p, "checkBoxMatchCase", false);
                 Assert.Equal(Apples, Find(p, "apple"));
