@@ -261,7 +261,10 @@ namespace AddinExpress.AddIns.FindAndReplace
                     // its own message, and the method then returns with no change to the
                     // selection.
                     if (RangeIsNotValid(oRange))
+                    {
+                        adxUtils.ReleaseComObject(oRange);
                         return;
+                    }
 
                     // The sheet has to be activated before Select, because Select fails on a range
                     // that is not on the active sheet.

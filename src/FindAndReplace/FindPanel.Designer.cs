@@ -1493,9 +1493,12 @@ namespace AddinExpress.AddIns.FindAndReplace
 
 								r.Value = (string)rHyperlink.GetType().InvokeMember(addressPropertyName, System.Reflection.BindingFlags.GetProperty,
 									null, rHyperlink, null);
+								adxUtils.ReleaseComObject(rHyperlink);
 							}
 						}
+						adxUtils.ReleaseComObject(hyperlinks);
 					}
+					adxUtils.ReleaseComObject(rCell);
 					FindLogic.Results[i] = r;
 				}
 

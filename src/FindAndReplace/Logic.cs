@@ -146,10 +146,11 @@ namespace AddinExpress.AddIns.FindAndReplace
         {
             SearchResults RESULT = new SearchResults();
             Microsoft.Office.Interop.Excel.Hyperlinks oHypersRng = IHypRange.Hyperlinks;
-            // An empty Hyperlinks collection returns early. That path does not reach the finally
-            // block, so the collection is not released there.
+            // An empty Hyperlinks collection returns early, before the try block, so the
+            // collection is released here.
             if (oHypersRng.Count == 0)
             {
+                adxUtils.ReleaseComObject(oHypersRng);
                 return RESULT;
             }
             string shtName = ((Microsoft.Office.Interop.Excel._Worksheet)IHypRange.Worksheet).Name;
@@ -476,6 +477,12 @@ namespace AddinExpress.AddIns.FindAndReplace
                 notIgnoringDecimals = new adxRegistry().NotIgnoringDecimals;
                 for (int i = 1; i <= xlAreas.Count; i++)
                 {
+                    // The previous area's objects are released before they are replaced.
+                    adxUtils.ReleaseComObject(arRange);
+                    adxUtils.ReleaseComObject(arRows);
+                    adxUtils.ReleaseComObject(arCols);
+                    adxUtils.ReleaseComObject(shSheet);
+                    adxUtils.ReleaseComObject(bkBook);
                     arRange = xlAreas[i];
                     shSheet = xlRange.Parent as Microsoft.Office.Interop.Excel._Worksheet;
                     bkBook = shSheet.Parent as Microsoft.Office.Interop.Excel._Workbook;
@@ -521,6 +528,8 @@ namespace AddinExpress.AddIns.FindAndReplace
                             rowsCount = rowsCount - delta;
                             if (rowsCount == 0)
                                 onCcio = false;
+                            adxUtils.ReleaseComObject(fCell);
+                            adxUtils.ReleaseComObject(lCell);
                             fCell = arRange.Cells[prevRow, 1];
                             lCell = arRange.Cells[curRow, arCols.Count];
                             Microsoft.Office.Interop.Excel.Range iRange = shSheet.get_Range(fCell, lCell);
@@ -530,6 +539,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                             prevRow = prevRow + delta;
                             if (this.infoProcess(e, iRange, shSheet, bookName, activeSheetName, notIgnoringDecimals))
                                 allTestRes = true;
+                            adxUtils.ReleaseComObject(iRange);
                         }
                         if (e.Cancel)
                         {
@@ -795,7 +805,9 @@ namespace AddinExpress.AddIns.FindAndReplace
                                 Results.Add(result);
                             else
                                 Results.Insert(Results.Count - 1, result);
-                            rng = aRange.FindNext(rng);
+                            Microsoft.Office.Interop.Excel.Range nextRng = aRange.FindNext(rng);
+                            adxUtils.ReleaseComObject(rng);
+                            rng = nextRng;
                             if (this.progressArgs.Cancel) return this.Results;
                         }
                     }
