@@ -495,7 +495,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                     if (bkBook != null)
                         bookName = bkBook.Name;
 
-                    long geometricMeanOfRowsAndColumns = arRange.Cells.Count;
+                    long geometricMeanOfRowsAndColumns = Convert.ToInt64(arRange.Cells.CountLarge);
                     arRows = arRange.Rows;
                     arCols = arRange.Columns;
                     int rowsCount = arRows.Count;

@@ -47,15 +47,17 @@ namespace Microsoft.Office.Interop.Excel
         public Range EntireRow { get { return new Range(sheet, areas.ConvertAll(a => new Area(a.R1, 1, a.R2, Addr.MaxCol))); } }
         public Range EntireColumn { get { return new Range(sheet, areas.ConvertAll(a => new Area(1, a.C1, Addr.MaxRow, a.C2))); } }
 
-        public int Count
+        public int Count { get { return checked((int)(long)CountLarge); } }
+
+        public object CountLarge
         {
             get
             {
-                if (kind == 1) return First.Rows;
-                if (kind == 2) return First.Cols;
+                if (kind == 1) return (long)First.Rows;
+                if (kind == 2) return (long)First.Cols;
                 long n = 0;
                 foreach (Area a in areas) n += (long)a.Rows * a.Cols;
-                return checked((int)n);
+                return n;
             }
         }
 
