@@ -1819,16 +1819,16 @@ namespace AddinExpress.AddIns.FindAndReplace
 			dc = NativeMethods.GetDC(IntPtr.Zero);
 			try
 			{
-				Xdpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSY) / 72;
-				Ydpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSX) / 72;
+				Xdpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSY) / 72f;
+				Ydpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSX) / 72f;
 			}
 			finally
 			{
 				NativeMethods.ReleaseDC(IntPtr.Zero, dc);
 			}
 
-			R.Left = (Ctrl.ClientRectangle.X - R.Left) % (int)Ydpi;
-			R.Top = (Ctrl.ClientRectangle.Y - R.Top + Ctrl.Height + 5) % (int)Xdpi;
+			R.Left = (int)((Ctrl.ClientRectangle.X - R.Left) / Ydpi);
+			R.Top = (int)((Ctrl.ClientRectangle.Y - R.Top + Ctrl.Height + 5) / Xdpi);
 		}
 		#endregion
 
