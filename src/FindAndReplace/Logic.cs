@@ -347,10 +347,12 @@ namespace AddinExpress.AddIns.FindAndReplace
                         {
                             l0 = formulas.GetLowerBound(0); u0 = formulas.GetUpperBound(0); l1 = formulas.GetLowerBound(1); u1 = formulas.GetUpperBound(1);
                         }
-                        // The outer loop runs over the second array dimension and the inner loop
-                        // over the first. cRow goes back to the start column for each outer step
-                        // and grows by one per inner step, while localRow grows by one per outer
-                        // step. The cell address is always built as A1(cRow, localRow).
+                        // The outer loop runs over the second array dimension (columns) and the
+                        // inner loop over the first (rows). ParseExcelAddress gives the corner's
+                        // row in localColumn and its column in localRow, so cRow goes back to the
+                        // start row for each outer step and grows by one per inner step, while
+                        // localRow grows by one per outer step. The cell address is always built
+                        // as A1(cRow, localRow), that is (row, column).
                         for (int j = l1; j <= u1; j++)
                         {
                             cRow = localColumn;
