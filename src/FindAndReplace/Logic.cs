@@ -269,8 +269,8 @@ namespace AddinExpress.AddIns.FindAndReplace
         {
             bool result = true;
 
-            int localColumn = 0;
-            int localRow = 0;
+            int firstRow = 0;
+            int column = 0;
             int cRow = 0;
             XlReferenceStyle refStyle = this.ExcelApp.ReferenceStyle;
             System.Object[,] vals = null;
@@ -333,9 +333,9 @@ namespace AddinExpress.AddIns.FindAndReplace
                 {
                     bool causesSlowdown = AddinManager.Getinstance().Reg.CausesSlowdown;
                     string selCellAdr = adxRangeUtils.GetLocalAddress(crng);
-                    // localColumn and localRow are taken from the area's top-left cell. Each cell
+                    // firstRow and column are taken from the area's top-left cell. Each cell
                     // address below is then rebuilt by offsetting from that corner.
-                    adxRangeUtils.ParseExcelAddress(this.ExcelApp, selCellAdr, refStyle, ref localColumn, ref localRow);
+                    adxRangeUtils.ParseExcelAddress(this.ExcelApp, selCellAdr, refStyle, ref firstRow, ref column);
                     if (vals2 != null || formulas != null)
                     {
                         int l0 = 0, u0 = 0, l1 = 0, u1 = 0;
@@ -349,13 +349,12 @@ namespace AddinExpress.AddIns.FindAndReplace
                         }
                         // The outer loop runs over the second array dimension (columns) and the
                         // inner loop over the first (rows). ParseExcelAddress gives the corner's
-                        // row in localColumn and its column in localRow, so cRow goes back to the
-                        // start row for each outer step and grows by one per inner step, while
-                        // localRow grows by one per outer step. The cell address is always built
-                        // as A1(cRow, localRow), that is (row, column).
+                        // row in firstRow and its column in column, so cRow goes back to the
+                        // first row for each outer step and grows by one per inner step, while
+                        // column grows by one per outer step.
                         for (int j = l1; j <= u1; j++)
                         {
-                            cRow = localColumn;
+                            cRow = firstRow;
                             for (int i = l0; i <= u0; i++)
                             {
                                 bool accept = false;
@@ -386,9 +385,9 @@ namespace AddinExpress.AddIns.FindAndReplace
                                                 else//s1 == s2
                                                 {
                                                     if (refStyle == XlReferenceStyle.xlA1)
-                                                        selCellAdr = adxRangeUtils.A1(cRow, localRow);
+                                                        selCellAdr = adxRangeUtils.A1(cRow, column);
                                                     else
-                                                        selCellAdr = adxRangeUtils.R1C1(cRow, localRow);
+                                                        selCellAdr = adxRangeUtils.R1C1(cRow, column);
                                                     Microsoft.Office.Interop.Excel.Range crng1 = adxWorksheetUtils.RangeByAddressLocal((Microsoft.Office.Interop.Excel.Worksheet)sheet, selCellAdr);
                                                     try
                                                     {
@@ -438,16 +437,16 @@ namespace AddinExpress.AddIns.FindAndReplace
                                 if (accept)
                                 {
                                     if (refStyle == XlReferenceStyle.xlA1)
-                                        selCellAdr = adxRangeUtils.A1(cRow, localRow);
+                                        selCellAdr = adxRangeUtils.A1(cRow, column);
                                     else
-                                        selCellAdr = adxRangeUtils.R1C1(cRow, localRow);
+                                        selCellAdr = adxRangeUtils.R1C1(cRow, column);
                                     this.fItems.AddObject(new SearchItem(curValue, curFormula, selCellAdr, true, nameSheet, nameWorkbook));
                                 }
                                 if (e.Cancel) return false;
                                 cRow++;
                             }
                             if (e.Cancel) return false;
-                            localRow++;
+                            column++;
                         }
                     }
                 }
@@ -497,20 +496,20 @@ namespace AddinExpress.AddIns.FindAndReplace
                     if (bkBook != null)
                         bookName = bkBook.Name;
 
-                    long geometricMeanOfRowsAndColumns = Convert.ToInt64(arRange.Cells.CountLarge);
+                    long cellsCount = Convert.ToInt64(arRange.Cells.CountLarge);
                     arRows = arRange.Rows;
                     arCols = arRange.Columns;
                     int rowsCount = arRows.Count;
                     // Very large areas are processed in chunks of 500000 rows, so no single bulk
                     // read returns one enormous array.
-                    if (geometricMeanOfRowsAndColumns > 8000000000 && rowsCount > 500000)
+                    if (cellsCount > 8000000000 && rowsCount > 500000)
                     {
-                        bool onCcio = true;
-                        bool allTestRes = false;
+                        bool moreChunks = true;
+                        bool anyChunkSucceeded = false;
                         int prevRow = 1;
                         int curRow = 0;
                         int delta = 500000;
-                        while (onCcio)
+                        while (moreChunks)
                         {
                             if (e.Cancel)
                             {
@@ -519,17 +518,17 @@ namespace AddinExpress.AddIns.FindAndReplace
                             if (rowsCount < delta)
                             {
                                 curRow = curRow + rowsCount;
-                                onCcio = false;
+                                moreChunks = false;
                             }
                             else
                             {
                                 curRow = curRow + delta;
                             }
-                            // rowsCount can go negative after the last partial chunk. onCcio was
-                            // already cleared in that branch, so the loop still ends.
+                            // rowsCount can go negative after the last partial chunk. moreChunks
+                            // was already cleared in that branch, so the loop still ends.
                             rowsCount = rowsCount - delta;
                             if (rowsCount == 0)
-                                onCcio = false;
+                                moreChunks = false;
                             adxUtils.ReleaseComObject(fCell);
                             adxUtils.ReleaseComObject(lCell);
                             fCell = arRange.Cells[prevRow, 1];
@@ -540,7 +539,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                             // curRow.
                             prevRow = prevRow + delta;
                             if (this.infoProcess(e, iRange, shSheet, bookName, activeSheetName, notIgnoringDecimals))
-                                allTestRes = true;
+                                anyChunkSucceeded = true;
                             adxUtils.ReleaseComObject(iRange);
                         }
                         if (e.Cancel)
@@ -549,7 +548,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                         }
                         // When chunking, the area counts as successful if any chunk succeeded.
                         // Without chunking, the result of the single infoProcess call is used.
-                        result = allTestRes;
+                        result = anyChunkSucceeded;
                     }
                     else
                     {
