@@ -28,8 +28,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 			// Only level-2 nodes are result rows; nodes at other levels are never removed.
 			if (node.Level == 2)
 			{
-				FindLocation FL = (FindLocation)(0);
-				FL = (FindLocation)(node.GetValue(1));
+				FindLocation FL = (FindLocation)node.GetValue(1);
 				// A node is kept only if every flag in its location value is also set in the
 				// selected locations; a zero location value always passes this test.
 				if ((FindLogic.FindLoc & FL) == FL)

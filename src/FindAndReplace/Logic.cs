@@ -133,7 +133,6 @@ namespace AddinExpress.AddIns.FindAndReplace
 
         internal void ClearResults()
         {
-            this.Results = null;
             this.Results = new SearchResults();
         }
 
@@ -171,8 +170,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                     }
                     if (CompareWildcards(hypStr))
                     {
-                        SearchResult result;
-                        result = new SearchResult();
+                        SearchResult result = new SearchResult();
                         result.BookName = bookName;
                         result.SheetName = shtName;
                         result.Address = adxRangeUtils.GetLocalAddress(oHyper.Parent as Range);
@@ -462,7 +460,6 @@ namespace AddinExpress.AddIns.FindAndReplace
         {
             bool result = true;
 
-            this.fItems = null;
             this.fItems = new SearchItems(this.ExcelApp, true);
             object fCell = null;
             object lCell = null;
@@ -474,8 +471,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             Microsoft.Office.Interop.Excel.Areas xlAreas = xlRange.Areas;
             try
             {
-                bool notIgnoringDecimals = true;
-                notIgnoringDecimals = new adxRegistry().NotIgnoringDecimals;
+                bool notIgnoringDecimals = new adxRegistry().NotIgnoringDecimals;
                 for (int i = 1; i <= xlAreas.Count; i++)
                 {
                     // The previous area's objects are released before they are replaced.
@@ -784,12 +780,11 @@ namespace AddinExpress.AddIns.FindAndReplace
                         this.progressArgs.Text = ui.msgSearchComments;
                         // Comments are searched with Excel's own Find, so here the MatchByte and
                         // LookAt options follow Excel's semantics, not CompareWildcards.
-                        Microsoft.Office.Interop.Excel.Range rng = aRange.Find(this.MaskString.ToString(), Type.Missing,
+                        Microsoft.Office.Interop.Excel.Range rng = aRange.Find(this.MaskString, Type.Missing,
                                 XlFindLookIn.xlComments, this.LookAt, this.Order, XlSearchDirection.xlPrevious, this.MatchCase, this.MatchByte, Type.Missing);
                         while ((rng != null))
                         {
-                            SearchResult result;
-                            result = new SearchResult();
+                            SearchResult result = new SearchResult();
                             result.SheetName = ((Microsoft.Office.Interop.Excel._Worksheet)aRange.Worksheet).Name;
                             result.BookName = ((Microsoft.Office.Interop.Excel._Workbook)(((Microsoft.Office.Interop.Excel._Worksheet)aRange.Worksheet).Parent as Workbook)).Name;
                             result.Address = adxRangeUtils.Address(rng, true, true, this.ExcelApp.ReferenceStyle, false, false);
