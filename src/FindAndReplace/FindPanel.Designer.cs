@@ -395,7 +395,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 			else if ((FindLogic.FindLoc & FindLocation.Hyperlink) == FindLocation.Hyperlink)
 				FindLogic.FindLoc = FindLogic.FindLoc ^ FindLocation.Hyperlink;
 
-			if ((int)FindLogic.FindLoc == 0)
+			if (FindLogic.FindLoc == 0)
 				checkBoxValue.Checked = true;
 		}
 
@@ -1018,8 +1018,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 							selection = excelApp.Selection;
 							if (selection is Excel.Range)
 							{
-								Sel = null;
-								if ((((int)FindLogic.FindLoc & 4) == 4))
+								if ((FindLogic.FindLoc & FindLocation.Comment) == FindLocation.Comment)
 									Sel = selection as Excel.Range;
 								else
 									Sel = adxRangeUtils.GetUsedDataRange(selection as Excel.Range);
@@ -1333,11 +1332,9 @@ namespace AddinExpress.AddIns.FindAndReplace
 
 		private string replaceEx(string original, string pattern, string replacement)
 		{
-			int count = 0;
-			int position0;
-			int position1 = count;
-			int startpos = count;
-			int outlen = count;
+			int position1 = 0;
+			int startpos = 0;
+			int outlen = 0;
 			string upperString = original.ToUpper();
 			string upperPattern = pattern.ToUpper();
 			int inc = (original.Length / pattern.Length) *
@@ -1393,8 +1390,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 					if (e.Cancel)
 						break;
 
-					Excel.Range rCell = null;
-					rCell = adxRangeUtils.RangeByAddressLocal(r.BookName, r.SheetName, r.Address);
+					Excel.Range rCell = adxRangeUtils.RangeByAddressLocal(r.BookName, r.SheetName, r.Address);
 					if (r.Located == FindLocation.Value)
 					{
 						if (isWildCardSearch()) r.Value = comboBoxReplace.Text;
@@ -1715,8 +1711,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 		{
 			SelectRangeButtonEdit textBoxRange = sender as SelectRangeButtonEdit;
 			string rangeAdress = textBoxRange.Text;
-			string messageText = string.Empty;
-			messageText = ui.lbSecondRangeText;
+			string messageText = ui.lbSecondRangeText;
 
 			bool aExternal = false, currRegion = true;
 
