@@ -1814,16 +1814,16 @@ namespace AddinExpress.AddIns.FindAndReplace
 			dc = NativeMethods.GetDC(IntPtr.Zero);
 			try
 			{
-				Xdpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSY) / 72f;
-				Ydpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSX) / 72f;
+				Ydpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSY) / 72f;
+				Xdpi = NativeMethods.GetDeviceCaps(dc, NativeMethods.DeviceCap.LOGPIXELSX) / 72f;
 			}
 			finally
 			{
 				NativeMethods.ReleaseDC(IntPtr.Zero, dc);
 			}
 
-			R.Left = (int)((Ctrl.ClientRectangle.X - R.Left) / Ydpi);
-			R.Top = (int)((Ctrl.ClientRectangle.Y - R.Top + Ctrl.Height + 5) / Xdpi);
+			R.Left = (int)((Ctrl.ClientRectangle.X - R.Left) / Xdpi);
+			R.Top = (int)((Ctrl.ClientRectangle.Y - R.Top + Ctrl.Height + 5) / Ydpi);
 		}
 		#endregion
 
