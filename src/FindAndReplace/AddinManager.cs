@@ -628,16 +628,16 @@ namespace AddinExpress.AddIns.FindAndReplace
             switch (control.Id)
             {
                 case "TabIxnenexTools_GroupSearch_MenuFind_ButtonFindAllSheets":
-                    inRibbon = 1;
+                    inRibbon = (int)Enums.Location.Range;
                     break;
                 case "TabIxnenexTools_GroupSearch_MenuFind_ButtonFindSelection":
-                    inRibbon = 2;
+                    inRibbon = (int)Enums.Location.Selection;
                     break;
                 case "TabIxnenexTools_GroupSearch_MenuFind_ButtonFindActiveSheet":
-                    inRibbon = 3;
+                    inRibbon = (int)Enums.Location.Sheet;
                     break;
                 default:
-                    inRibbon = 0;
+                    inRibbon = (int)Enums.Location.All;
                     break;
             }
             // The shared forms manager is set to the Office 2016 white theme before any form is
@@ -663,11 +663,11 @@ namespace AddinExpress.AddIns.FindAndReplace
             // older task pane uses the default scope (0).
             if ((int)AddinExpress.AddIns.XL.adxExcelUtils.Application.appVersion > 14)
             {
-                inRibbon = 3;
+                inRibbon = (int)Enums.Location.Sheet;
             }
             else
             {
-                inRibbon = 0;
+                inRibbon = (int)Enums.Location.All;
             }
             doClick();
         }
