@@ -167,11 +167,10 @@ namespace AddinExpress.AddIns.FindAndReplace
                 return;
 
             {
-                bool activate = true;
                 // activateTaskPane returns true only when at least one workbook is open and the
                 // thread-info check passes. On newer Excel a false result closes an already
                 // visible form; on older Excel it hides the pane.
-                bool bOk = this.activateTaskPane(activate);
+                bool bOk = this.activateTaskPane(true);
                 if ((int)adxExcelUtils.Application.appVersion > 14)
                 {
                     if (bOk)
@@ -496,9 +495,6 @@ namespace AddinExpress.AddIns.FindAndReplace
 
         public void GetRibbonTab(ADXRibbonTab tab)
         {
-            // The DPI value is read but not used further in this method.
-            var size = NativeMethods.GetSystemDpi;
-
             this.ribbonGroup = new ADXRibbonGroup(tab.Container);
             tab.Controls.Add(this.ribbonGroup);
             this.ribbonGroup.Visible = true;

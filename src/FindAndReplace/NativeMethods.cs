@@ -29,11 +29,6 @@ namespace AddinExpress.AddIns.FindAndReplace
             LOGPIXELSY = 90
         }
 
-        internal static int GetSystemDpi
-        {
-            get { return Win32.GetSystemDpi(); }
-        }
-
         internal static string GetWindowClassName(IntPtr hWnd)
         {
             return Win32.GetClassName(hWnd);
