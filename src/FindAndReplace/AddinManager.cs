@@ -131,8 +131,8 @@ namespace AddinExpress.AddIns.FindAndReplace
                 ribbonButton2.Enabled = enabled;
             if (ribbonButton3 != null)
                 ribbonButton3.Enabled = enabled;
-            if (ribbonButtonR2017 != null)
-                ribbonButtonR2017.Enabled = enabled;
+            if (ribbonSplitButton != null)
+                ribbonSplitButton.Enabled = enabled;
             if (ribbonButtonFind1 != null)
                 ribbonButtonFind1.Enabled = enabled;
             if (ribbonButtonFind2 != null)
@@ -419,7 +419,7 @@ namespace AddinExpress.AddIns.FindAndReplace
         }
         private void onModule_AddinStartupComplete(object sender, System.EventArgs e)
         {
-            xl._Application htmlApp = this.module.HostApplication as xl._Application;
+            xl._Application excelApp = this.module.HostApplication as xl._Application;
 
             if (!IsCollection)
             {
@@ -429,7 +429,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             // The version warning at startup appears only when a user is in control of Excel, not
             // when Excel is being automated. After the warning, the method returns before the
             // shortcut is restored.
-            if (htmlApp != null && htmlApp.UserControl && !IsCollection)
+            if (excelApp != null && excelApp.UserControl && !IsCollection)
             {
                 if (adxExcelUtils.Application.appVersion == ExcelVersion.UnidentifiedVersion)
                 {                
@@ -444,7 +444,7 @@ namespace AddinExpress.AddIns.FindAndReplace
             {
                 // This flag switches on the edit-mode hook handling in OnHookMessage. It is set
                 // only at startup, so a hook message that arrives earlier is ignored.
-                isOfficce2013 = true;
+                isOffice2013 = true;
             }
             {
                 try
@@ -590,18 +590,18 @@ namespace AddinExpress.AddIns.FindAndReplace
                         this.ribbonMenu.ImageTransparentColor = System.Drawing.Color.Transparent;
                         this.ribbonMenu.Ribbons = ADXRibbons.msrExcelWorkbook;
 
-                        this.ribbonButtonR2017 = new ADXRibbonSplitButton(this.module.GetContainer());
-                        box.Controls.Add(this.ribbonButtonR2017);
-                        this.ribbonButtonR2017.Caption = Localization.ui.adxRibbonButton3Caption;
-                        this.ribbonButtonR2017.Controls.Add(ribbonMenu);
-                        this.ribbonButtonR2017.Id = "TabIxnenexTools_GroupSearch_ButtonFindAndReplace";
-                        this.ribbonButtonR2017.Size = ADXRibbonXControlSize.Large;
-                        this.ribbonButtonR2017.ScreenTip = Localization.ui.adxRibbonButton3ScreenTip;
-                        this.ribbonButtonR2017.SuperTip = Localization.ui.adxRibbonButton3SuperTip;
-                        this.ribbonButtonR2017.ImageTransparentColor = System.Drawing.Color.Transparent;
-                        this.ribbonButtonR2017.Glyph = AddinImages.find_replace_all_16_64;
-                        this.ribbonButtonR2017.Ribbons = ADXRibbons.msrExcelWorkbook;
-                        this.ribbonButtonR2017.OnClick += new ADXRibbonOnAction_EventHandler(this.onRibbonButton_Click);
+                        this.ribbonSplitButton = new ADXRibbonSplitButton(this.module.GetContainer());
+                        box.Controls.Add(this.ribbonSplitButton);
+                        this.ribbonSplitButton.Caption = Localization.ui.adxRibbonButton3Caption;
+                        this.ribbonSplitButton.Controls.Add(ribbonMenu);
+                        this.ribbonSplitButton.Id = "TabIxnenexTools_GroupSearch_ButtonFindAndReplace";
+                        this.ribbonSplitButton.Size = ADXRibbonXControlSize.Large;
+                        this.ribbonSplitButton.ScreenTip = Localization.ui.adxRibbonButton3ScreenTip;
+                        this.ribbonSplitButton.SuperTip = Localization.ui.adxRibbonButton3SuperTip;
+                        this.ribbonSplitButton.ImageTransparentColor = System.Drawing.Color.Transparent;
+                        this.ribbonSplitButton.Glyph = AddinImages.find_replace_all_16_64;
+                        this.ribbonSplitButton.Ribbons = ADXRibbons.msrExcelWorkbook;
+                        this.ribbonSplitButton.OnClick += new ADXRibbonOnAction_EventHandler(this.onRibbonButton_Click);
                         this.GetKeyboardShortcut();
                         this.ribbonCreated = true;
                     }
@@ -677,7 +677,7 @@ namespace AddinExpress.AddIns.FindAndReplace
         private ADXRibbonButton ribbonButton2;
         private ADXRibbonButton ribbonButton3;
         private ADXRibbonGroup ribbonGroup;
-        private ADXRibbonSplitButton ribbonButtonR2017;
+        private ADXRibbonSplitButton ribbonSplitButton;
         private ADXRibbonButton ribbonButtonFind1;
         private ADXRibbonButton ribbonButtonFind2;
         private ADXRibbonButton ribbonButtonFind3;
@@ -689,7 +689,7 @@ namespace AddinExpress.AddIns.FindAndReplace
         internal FindForm singleForm;
         internal bool enableTaskPane;
         private bool ribbonCreated;
-        private bool isOfficce2013;
+        private bool isOffice2013;
         private bool fEditMode;
         #region HOOK
         private IntPtr OnHookMessage(Message msg)
@@ -701,7 +701,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 
                 // The edit-mode tracking only runs when the version read at startup is above 14;
                 // on version 14 or lower the docked task pane is used and the hook does nothing.
-                if (isOfficce2013)
+                if (isOffice2013)
                 {
                     // Entering cell edit is taken to be focus moving from the EXCEL7 window
                     // (WParam is the window losing focus) to one of the edit windows EXCEL6,
