@@ -222,7 +222,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                     this.SelectRange(address, cancel);
                 };
                 singleForm.Show();
-                singleForm.findAppForm.FillSecondRange();
+                singleForm.findPanel.FillSecondRange();
             }
             else
             {
@@ -246,7 +246,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                 if (cancel)
                 {
                     oRange = adxRangeUtils.RangeByAddressLocal(this.xlStartAddress);
-                    singleForm.findAppForm.SetValidRangeText(this.xlStartAddress);
+                    singleForm.findPanel.SetValidRangeText(this.xlStartAddress);
                 }
                 else
                 {
@@ -272,7 +272,7 @@ namespace AddinExpress.AddIns.FindAndReplace
                     {
                         activeSheet.Activate();
                         oRange.Select();
-                        singleForm.findAppForm.SetValidRangeText(adxRangeUtils.GetLocalAddress(oRange));
+                        singleForm.findPanel.SetValidRangeText(adxRangeUtils.GetLocalAddress(oRange));
                         adxUtils.ReleaseComObject(activeSheet);
                     }
                     adxUtils.ReleaseComObject(oRange);
@@ -758,21 +758,21 @@ namespace AddinExpress.AddIns.FindAndReplace
 
         private void doBeforeCellEdit()
         {
-            // Both the form and its inner findAppForm are checked, because the hook can fire
+            // Both the form and its inner findPanel are checked, because the hook can fire
             // before the form exists or after it has been closed.
             if (singleForm != null && singleForm.Visible)
-            if (singleForm.findAppForm != null)
+            if (singleForm.findPanel != null)
             {
-                singleForm.findAppForm.EnableControl(singleForm.findAppForm, false);
+                singleForm.findPanel.EnableControl(singleForm.findPanel, false);
             }
         }
 
         private void doAfterCellEdit()
         {
             if (singleForm != null && singleForm.Visible)
-            if (singleForm.findAppForm != null)
+            if (singleForm.findPanel != null)
             {
-                singleForm.findAppForm.EnableControl(singleForm.findAppForm, true);
+                singleForm.findPanel.EnableControl(singleForm.findPanel, true);
             }
         }
         #endregion HOOK

@@ -14,7 +14,7 @@ namespace AddinExpress.AddIns.FindAndReplace
 	[System.Runtime.InteropServices.ComVisible(false)]
 	internal class FindForm : Form
 	{
-		internal FindPanel findAppForm;
+		internal FindPanel findPanel;
 		internal SelectionManager SelectionManager = new SelectionManager();
 
 		public FindForm()
@@ -23,38 +23,38 @@ namespace AddinExpress.AddIns.FindAndReplace
 			this.Icon = AddinImages.find_replace_all_16_64;
 			this.ShowInTaskbar = false;
 			this.ClientSize = new System.Drawing.Size(DPIUtils.GetSizeFromDpiInt(340), DPIUtils.GetSizeFromDpiInt(640));
-			this.findAppForm = new FindPanel(AddinManager.Getinstance().Module.HostApplication as Excel._Application);
-			this.findAppForm.Dock = DockStyle.Fill;
-			this.Controls.Add(this.findAppForm);
-			this.findAppForm.textBoxRange.Enter += (sender, e) => SelectionManager.RaiseShowRangeDialog();
-			this.findAppForm.textBoxRange.KeyDown += onTextBoxRange_KeyDown;
+			this.findPanel = new FindPanel(AddinManager.Getinstance().Module.HostApplication as Excel._Application);
+			this.findPanel.Dock = DockStyle.Fill;
+			this.Controls.Add(this.findPanel);
+			this.findPanel.textBoxRange.Enter += (sender, e) => SelectionManager.RaiseShowRangeDialog();
+			this.findPanel.textBoxRange.KeyDown += onTextBoxRange_KeyDown;
 			this.Load += onLoad;
-			this.Activated += (sender, e) => findAppForm.BuildSearchInTree();
-			this.FormClosed += (sender, e) => findAppForm.SettingsSave();
+			this.Activated += (sender, e) => findPanel.BuildSearchInTree();
+			this.FormClosed += (sender, e) => findPanel.SettingsSave();
 		}
 
 		private void onLoad(object sender, EventArgs e)
 		{
-			findAppForm.SettingsLoad();
+			findPanel.SettingsLoad();
 			switch (AddinManager.Getinstance().inRibbon)
 			{
 				case (int)Enums.Location.Range:
-					findAppForm.radioSelectAll.Checked = true;
+					findPanel.radioSelectAll.Checked = true;
 					break;
 				case (int)Enums.Location.Selection:
-					findAppForm.radioSelection.Checked = true;
+					findPanel.radioSelection.Checked = true;
 					break;
 				case (int)Enums.Location.Sheet:
-					findAppForm.radioSelectActive.Checked = true;
+					findPanel.radioSelectActive.Checked = true;
 					break;
 			}
-			findAppForm.SetSelectExpandRange(false);
+			findPanel.SetSelectExpandRange(false);
 		}
 
 		private void onTextBoxRange_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Escape)
-				SelectionManager.RaiseShowSelection(findAppForm.textBoxRange.Text, e.KeyCode == Keys.Escape);
+				SelectionManager.RaiseShowSelection(findPanel.textBoxRange.Text, e.KeyCode == Keys.Escape);
 		}
 	}
 

@@ -61,7 +61,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 LookIn(p, true, true, true, true);
                 Assert.Equal("Book1/Sheet1/$A$1 Value apple; Book1/Sheet1/$C$1 Value Apple pie; Book1/Sheet1/$B$3 Comment apple note; "
                     + "Book1/Sheet1/$C$3 Value http://apple.example/; Book1/Sheet1/$C$3 Hyperlink http://apple.example/; "
@@ -78,7 +78,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 TestHost.Cell(host.Sheet1, "A1:B3").Select();
                 Type(p, "apple");
                 TestHost.Raise(F<Ax.ComboBox>(p, "comboBoxFind"), "OnKeyDown", new KeyEventArgs(Keys.Return | Keys.Shift));
@@ -95,7 +95,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 LookIn(p, true, false, true, false);
                 Find(p, "apple");
                 Type(p, "PIE");
@@ -118,7 +118,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 host.Sheet2.Hyperlinks.Add(TestHost.Cell(host.Sheet2, "B1"), "", "Sheet1!A1");
                 LookIn(p, false, true, false, false);
                 Assert.Equal("Book1/Sheet1/$B$2 Formula =A2*2", Find(p, "a2"));
@@ -149,7 +149,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 TestHost.Cell(host.Sheet2, "A2").Value2 = "ab";
                 TestHost.Cell(host.Sheet2, "A3").Value2 = "a*b";
                 TestHost.Cell(host.Sheet2, "A4").Value2 = "axb";
@@ -179,7 +179,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel p = host.ShowForm().findAppForm;
+                FindPanel p = host.ShowForm().findPanel;
                 Ax.Table tree = F<Ax.Table>(p, "treeSearchIn");
                 tree.FindNode(0, "Book2").Checked = false;
                 Assert.Equal("Book1/Sheet1/$A$1 Value apple; Book1/Sheet1/$C$1 Value Apple pie; Book1/Sheet1/$C$3 Value http://apple.example/; "

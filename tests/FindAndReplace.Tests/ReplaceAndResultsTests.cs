@@ -31,7 +31,7 @@ namespace FindAndReplace.Tests
         // Opens the form, flips the option boxes, finds the mask, shows the Results tab.
         private static FindPanel Find(TestHost h, string mask, params string[] flip)
         {
-            FindPanel p = h.ShowForm().findAppForm;
+            FindPanel p = h.ShowForm().findPanel;
             foreach (string name in flip)
                 G<System.Windows.Forms.CheckBox>(p, "checkBox" + name).Checked ^= true;
             p.comboBoxFind.Text = mask;

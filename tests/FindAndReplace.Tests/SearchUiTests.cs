@@ -36,7 +36,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel panel = host.ShowForm().findAppForm;
+                FindPanel panel = host.ShowForm().findPanel;
                 findAll(panel, "apple");
                 Table results = TestHost.Get<Table>(panel, "treeResults");
                 TestHost.Nodes(results).Single(n => n.Level == 2 && Equals(n.ParentNode.ParentNode.GetValue(0), "Book2")).Focused = true;
@@ -66,7 +66,7 @@ namespace FindAndReplace.Tests
             using (TestHost host = new TestHost())
             {
                 host.Excel.ReferenceStyle = Excel.XlReferenceStyle.xlR1C1;
-                FindPanel panel = host.ShowForm().findAppForm;
+                FindPanel panel = host.ShowForm().findPanel;
                 findAll(panel, "apple");
                 Table results = TestHost.Get<Table>(panel, "treeResults");
                 Assert.Equal("Book1/Sheet1/R1C1 Value apple; Book1/Sheet1/R1C3 Value Apple pie; Book1/Sheet1/R3C3 Value http://apple.example/; "
@@ -81,7 +81,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel panel = host.ShowForm().findAppForm;
+                FindPanel panel = host.ShowForm().findPanel;
                 panel.radioSelection.Checked = true;
                 Assert.True(panel.textBoxRange.Enabled);
                 Excel.Application.InputBoxAnswer = (prompt, start) => "$B$1:$C$2";
@@ -101,7 +101,7 @@ namespace FindAndReplace.Tests
                     Assert.Equal("$B$1:$C$2", panel.textBoxRange.Text);
 
                     host.Manager.singleForm.Close();
-                    panel = host.ShowForm().findAppForm;
+                    panel = host.ShowForm().findPanel;
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace FindAndReplace.Tests
             using (TestHost host = new TestHost())
             {
                 FindForm form = host.ShowForm();
-                FindPanel panel = form.findAppForm;
+                FindPanel panel = form.findPanel;
                 findAll(panel, "apple");
                 panel.comboBoxFind.Text = "pear";
                 TestHost.Get<Adx.ComboBox>(panel, "comboBoxReplace").Text = "plum";
@@ -124,7 +124,7 @@ namespace FindAndReplace.Tests
                 TestHost.Get<Adx.RadioButton>(panel, "radioShotCutCF").Checked = true;
                 form.Close();
 
-                panel = host.ShowForm().findAppForm;
+                panel = host.ShowForm().findPanel;
                 Assert.NotSame(form, host.Manager.singleForm);
                 Assert.Equal("pear", panel.comboBoxFind.Text);
                 Assert.Equal(new object[] { "apple" }, panel.comboBoxFind.Items);
@@ -144,7 +144,7 @@ namespace FindAndReplace.Tests
         {
             using (TestHost host = new TestHost())
             {
-                FindPanel panel = host.ShowForm().findAppForm;
+                FindPanel panel = host.ShowForm().findPanel;
                 findAll(panel, "apple");
                 Table results = TestHost.Get<Table>(panel, "treeResults");
                 TestHost.Get<ContextMenuItem>(panel, "contextCollapseAll").PerformClick();

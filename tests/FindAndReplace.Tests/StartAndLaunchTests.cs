@@ -31,7 +31,7 @@ namespace FindAndReplace.Tests
                 Assert.Empty(Messages.Shown);
 
                 FindForm form = host.ShowForm();
-                form.findAppForm.comboBoxFind.Text = "kiwi";
+                form.findPanel.comboBoxFind.Text = "kiwi";
                 host.Module.Disconnect();
                 Assert.Null(TestHost.Get<object>(manager, "messageHook"));
                 Assert.Null(manager.singleForm);
@@ -123,16 +123,16 @@ namespace FindAndReplace.Tests
                 Assert.Equal(new[] { Refusal, Refusal }, Messages.Shown);
                 Assert.Null(host.Manager.singleForm);
                 FindForm form = host.ShowForm();
-                Assert.True(form.findAppForm.radioSelectAll.Checked);
+                Assert.True(form.findPanel.radioSelectAll.Checked);
 
                 Item(split, 1).PerformClick();
                 Assert.True(form.IsDisposed);
                 Assert.Null(host.Manager.singleForm);
-                Assert.True(host.ShowForm().findAppForm.radioSelection.Checked);
+                Assert.True(host.ShowForm().findPanel.radioSelection.Checked);
                 Item(split, 2).PerformClick();
-                Assert.True(host.ShowForm().findAppForm.radioSelectActive.Checked);
+                Assert.True(host.ShowForm().findPanel.radioSelectActive.Checked);
                 split.PerformClick();
-                Assert.True(host.ShowForm().findAppForm.radioSelectActive.Checked);
+                Assert.True(host.ShowForm().findPanel.radioSelectActive.Checked);
             }
         }
 
@@ -204,9 +204,9 @@ namespace FindAndReplace.Tests
                 {
                     FindForm form = host.ShowForm();
                     host.Excel.BeginCellEdit();
-                    Assert.False(form.findAppForm.Enabled);
+                    Assert.False(form.findPanel.Enabled);
                     host.Excel.EndCellEdit();
-                    Assert.True(form.findAppForm.Enabled);
+                    Assert.True(form.findPanel.Enabled);
                     form.Close();
                 }
             }
