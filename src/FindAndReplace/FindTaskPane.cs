@@ -90,27 +90,22 @@ namespace AddinExpress.AddIns.FindAndReplace {
                         this.findPanel.mainTemplate.AutoScroll = false;
                     }
                     this.findPanel.SettingsLoad();
-                    bool rngVisible = false;
                     // Maps the location chosen in the ribbon to a radio button. Location.All
-                    // leaves the current choice untouched, and rngVisible stays false for every
-                    // case.
+                    // leaves the current choice untouched.
                     switch (AddinManager.Getinstance().inRibbon) {
                         case (int)Enums.Location.All:
                             break;
                         case (int)Enums.Location.Range:
                             this.findPanel.radioSelectAll.Checked = true;
-                            rngVisible = false;
                             break;
                         case (int)Enums.Location.Selection:
                             this.findPanel.radioSelection.Checked = true;
-                            rngVisible = false;
                             break;
                         case (int)Enums.Location.Sheet:
                             this.findPanel.radioSelectActive.Checked = true;
-                            rngVisible = false;
                             break;
                     }
-                    this.findPanel.SetSelectExpandRange(rngVisible);
+                    this.findPanel.SetSelectExpandRange(false);
                 }
             }
             finally { AddinManager.Getinstance().enableTaskPane = false; }
